@@ -179,7 +179,7 @@ public static class CityScene
 
     private static void AddDriver(GameObject car)
     {
-        GameObject driver = Make("Driver", car.transform, car.transform.position.x, car.transform.position.z);
+        GameObject driver = Make(car.name + "Driver", car.transform, car.transform.position.x, car.transform.position.z);
         driver.AddComponent<Animator>();
         driver.AddComponent<DriverScript>();
     }

@@ -178,7 +178,7 @@ public static class ExampleHost
             player.bulletText.text, player.bulletText.enabled ? string.Empty : " hidden", PlayerScript._WeaponState,
             string.Join(",", icons.Where(each => Find("Icon" + each).activeSelf)), stars, player.currentTimeText.text, player.sliderRun.fillAmount);
         status.AppendFormat(CultureInfo.InvariantCulture, "car {0} | driving {1} | traffic {2} | joysticks {3} | alarm {4} | police voice {5}\n",
-            player._CarGangedNav ? player._CarGangedNav.name : "none", PlayerScript._IsCarControll ? car.name + " drag " + car.GetComponent<Rigidbody>().drag : "no",
+            player._CarGangedNav ? player._CarGangedNav.name : "none", PlayerScript._IsCarControll ? car.name + " drag " + car.GetComponent<Rigidbody>().drag.ToString(CultureInfo.InvariantCulture) : "no",
             player.cars.activeSelf ? "on" : "off", player.joystickScript.activated ? "on" : "off",
             Sound(player, 1) || Sound(player, 2) ? "on" : "off", Sound(player, 10) ? "on" : "off");
         status.AppendFormat("mission \"{0}\" | help \"{1}\" | game over {2}{3} | ads {4}\n", player.missionInfo.text,

@@ -42,7 +42,12 @@ public abstract class SceneTest
     }
     protected static string Run(params string[] commands)
     {
-        return commands.Select(ExampleHost.Execute).Last();
+        string status = null;
+        foreach (string command in commands)
+        {
+            status = ExampleHost.Execute(command);
+        }
+        return status;
     }
 
     protected static GameObject Find(string name)

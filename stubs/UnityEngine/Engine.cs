@@ -89,7 +89,8 @@ namespace UnityEngine
         }
 
         // One frame: Start for scripts that have not started, Update for all, then the
-        // coroutines that are due, then a scene load that was asked for.
+        // coroutines that are due (a wait ends on the frame nearest its time), then a scene load
+        // that was asked for.
         public static void Frame()
         {
             frame++;
@@ -117,7 +118,7 @@ namespace UnityEngine
                 {
                     routines.Remove(routine);
                 }
-                else if (frame > routine.afterFrame && Time.time >= routine.until)
+                else if (frame > routine.afterFrame && Time.time + FrameTime / 2 > routine.until)
                 {
                     Step(routine);
                 }
