@@ -25,8 +25,8 @@ public class PlayerScript : MonoBehaviour
     private ParticleSystem bloodParticleSystem;
     /// <summary>
     /// Static fields keep their values across SceneManager.LoadScene, and Start does not set
-    /// health, money, bullets or weapon state. They carry over into the restarted run unless other
-    /// code sets them.
+    /// health, money, bullets, weapon state or stars. TakeDead puts them back to these starting
+    /// values before it reloads the scene for a fresh run.
     /// </summary>
     public static int currentHealth = 100;
     public static int currentMoney;
@@ -284,10 +284,11 @@ public class PlayerScript : MonoBehaviour
         }
         if (_WeaponState > 0)
         {
+            _WeaponState = 0;
             SetWeaponState(false);
         }
-        // A car hit costs 10 health and first drops the weapon to state 0. Because SetWeaponState
-        // is called with false, it only refreshes the icons for the current state.
+        // A car hit costs 10 health and first drops the weapon to state 0, which SetWeaponState
+        // then draws without cycling: bare hands, with their icons and pads.
         currentHealth -= 10;
         healthSlider.value = currentHealth / 100.0f;
         animControll.SetTrigger("Slip");
@@ -1900,9 +1901,16 @@ public class PlayerScript : MonoBehaviour
         yield return new WaitForSeconds(1.0f);
         canvasGameOver.SetActive(true);
         yield return new WaitForSeconds(5.5f);
-        // The static _IsDead flag is cleared before reload, because statics survive LoadScene and
-        // would otherwise block the next run.
+        // Statics survive LoadScene, so the run's values go back to their starting values before
+        // the reload: _IsDead would block the next run, and the old health, stars and catch would
+        // carry into it.
         _IsDead = false;
+        currentHealth = 100;
+        currentMoney = 0;
+        currentBullets = 120;
+        _WeaponState = 0;
+        _CurrentStar = 0;
+        PoliceWalkScript._IsStartCatch = false;
         SceneManager.LoadScene(0);
     }
 
