@@ -36,7 +36,15 @@ public static class ExampleHost
     public static string Execute(string line)
     {
         string[] words = line.Split(' ', StringSplitOptions.RemoveEmptyEntries);
-        string problem = Run(words[0], words.Skip(1).ToArray());
+        string problem;
+        try
+        {
+            problem = Run(words[0], words.Skip(1).ToArray());
+        }
+        catch (Exception error) when (error is FormatException || error is IndexOutOfRangeException || error is NullReferenceException)
+        {
+            problem = "cannot read \"" + line + "\": " + error.Message;
+        }
         return (problem == null ? string.Empty : problem + "\n") + Status();
     }
 

@@ -86,7 +86,7 @@ namespace UnityEngine
         internal IEnumerable<GameObject> Tree(bool includeInactive)
         {
             yield return this;
-            foreach (Transform child in transform.children.ToList())
+            foreach (Transform child in transform.children)
             {
                 if (includeInactive || child.gameObject.activeSelf)
                 {
