@@ -100,11 +100,10 @@ public static class ExampleHost
     // object's own (SetActive).
     private static string Call(GameObject target, string methodName, string[] args)
     {
-        Func<MethodInfo, bool> fits = each => each.Name == methodName && each.GetParameters().Length == args.Length;
-        BindingFlags flags = BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic;
-        MethodInfo method = target.GetComponents<MonoBehaviour>().SelectMany(each => each.GetType().GetMethods(flags)).FirstOrDefault(fits);
+        MethodInfo method = target.GetComponents<MonoBehaviour>()
+            .Select(each => EngineHost.ScriptMethod(each.GetType(), methodName, args.Length)).FirstOrDefault(each => each != null);
         bool onScript = method != null;
-        method = method ?? typeof(GameObject).GetMethods().FirstOrDefault(fits);
+        method = method ?? typeof(GameObject).GetMethods().FirstOrDefault(each => each.Name == methodName && each.GetParameters().Length == args.Length);
         if (method == null)
         {
             return "no method " + methodName + " with " + args.Length + " arguments on " + target.name;

@@ -160,14 +160,7 @@ namespace UnityEngine
         // coroutine. Like Unity, an error is logged and the game goes on.
         internal static void Send(MonoBehaviour script, string methodName, params object[] args)
         {
-            string key = script.GetType().FullName + "." + methodName + "/" + args.Length;
-            MethodInfo method;
-            if (!methods.TryGetValue(key, out method))
-            {
-                method = script.GetType().GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
-                    .FirstOrDefault(each => each.Name == methodName && each.GetParameters().Length == args.Length);
-                methods[key] = method;
-            }
+            MethodInfo method = ScriptMethod(script.GetType(), methodName, args.Length);
             if (method == null)
             {
                 return;
@@ -184,6 +177,20 @@ namespace UnityEngine
             {
                 Console.Error.WriteLine("error in " + script + "." + methodName + ": " + error.InnerException);
             }
+        }
+
+        // The script's method of that name and number of parameters, private too, or null.
+        public static MethodInfo ScriptMethod(Type scriptType, string methodName, int argumentCount)
+        {
+            string key = scriptType.FullName + "." + methodName + "/" + argumentCount;
+            MethodInfo method;
+            if (!methods.TryGetValue(key, out method))
+            {
+                method = scriptType.GetMethods(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
+                    .FirstOrDefault(each => each.Name == methodName && each.GetParameters().Length == argumentCount);
+                methods[key] = method;
+            }
+            return method;
         }
     }
 }
