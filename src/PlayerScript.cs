@@ -902,10 +902,10 @@ public class PlayerScript : MonoBehaviour
             }
             // The driver is hidden in both the driven and the traffic copy of the car, so no NPC
             // driver shows while the player drives.
-            if (_CarGangedNav.GetComponentInChildren<DriverScript>() && _CarGangedNav.GetComponentInChildren<DriverScript>().gameObject)
+            if (_CarGangedNav.GetComponentInChildren<DriverScript>(true) && _CarGangedNav.GetComponentInChildren<DriverScript>(true).gameObject)
             {
-                _CarGangedForDrive.GetComponentInChildren<DriverScript>().gameObject.SetActive(false);
-                _CarGangedNav.GetComponentInChildren<DriverScript>().gameObject.SetActive(false);
+                _CarGangedForDrive.GetComponentInChildren<DriverScript>(true).gameObject.SetActive(false);
+                _CarGangedNav.GetComponentInChildren<DriverScript>(true).gameObject.SetActive(false);
             }
             animControll.SetTrigger("Idle");
         }
@@ -1219,7 +1219,7 @@ public class PlayerScript : MonoBehaviour
                 _CarGangedNav.SetActive(false);
                 // If a visible driver is at the wheel, the drag-out sequence plays. Otherwise the
                 // player gets in right away.
-                if (_CarGangedNav.GetComponentInChildren<DriverScript>() != null && _CarGangedNav.GetComponentInChildren<DriverScript>().gameObject.activeSelf)
+                if (_CarGangedNav.GetComponentInChildren<DriverScript>(true) != null && _CarGangedNav.GetComponentInChildren<DriverScript>(true).gameObject.activeSelf)
                 {
                     StartCoroutine(SeatInCarAnimation2());
                 }
@@ -1356,7 +1356,7 @@ public class PlayerScript : MonoBehaviour
     public IEnumerator SeatInCarAnimation2()
     {
         animControll.SetTrigger("Run");
-        Transform[] listWayP = _CarGangedNav.GetComponentInChildren<CarScript>().wayPointToSeatCarList;
+        Transform[] listWayP = _CarGangedNav.GetComponentInChildren<CarScript>(true).wayPointToSeatCarList;
         float distance = 0;
         float distanceMin = 999999;
         int nearestTranIndex = 3;
@@ -1437,7 +1437,7 @@ public class PlayerScript : MonoBehaviour
         yield return new WaitForSeconds(0.2f);
         // The player is snapped to the exit point before the drag animation, so the drag starts
         // beside the door whatever position the nav walk ended at.
-        transform.position = _CarGangedNav.GetComponentInChildren<CarScript>()._PointExitCar.transform.position;
+        transform.position = _CarGangedNav.GetComponentInChildren<CarScript>(true)._PointExitCar.transform.position;
         animControll.SetTrigger("DragFromCar");
         transform.LookAt(listWayP[2]);
         _CarGangedForDrive.GetComponentInChildren<DriverScript>().DragFronCar();

@@ -72,19 +72,24 @@ namespace UnityEngine
             return components.OfType<T>().ToArray();
         }
 
-        // This object first, then its children depth first; children switched off are skipped.
-        public T GetComponentInChildren<T>()
+        // This object first, then its children depth first; objects switched off, themselves or
+        // through a parent, are skipped unless includeInactive.
+        public T GetComponentInChildren<T>(bool includeInactive = false)
         {
-            return GetComponentsInChildren<T>().FirstOrDefault();
+            return GetComponentsInChildren<T>(includeInactive).FirstOrDefault();
         }
 
-        public T[] GetComponentsInChildren<T>()
+        public T[] GetComponentsInChildren<T>(bool includeInactive = false)
         {
-            return Tree(false).SelectMany(each => each.components.OfType<T>()).ToArray();
+            return Tree(includeInactive).SelectMany(each => each.components.OfType<T>()).ToArray();
         }
 
         internal IEnumerable<GameObject> Tree(bool includeInactive)
         {
+            if (!includeInactive && !activeInHierarchy)
+            {
+                yield break;
+            }
             yield return this;
             foreach (Transform child in transform.children)
             {
