@@ -305,7 +305,7 @@ public class PlayerScript : MonoBehaviour
     public IEnumerator RestartAfterAccidentByCar()
     {
         isJabbing = true;
-        if (currentHealth < 0)
+        if (currentHealth <= 0)
         {
             StartCoroutine(TakeDead(null));
         }
@@ -734,6 +734,10 @@ public class PlayerScript : MonoBehaviour
 
     public IEnumerator TakeDamageFromBullet(Transform transformDamage)
     {
+        if (_IsDead)
+        {
+            yield break;
+        }
         bloodParticleSystem.Play();
         currentHealth -= 20;
         healthSlider.value = currentHealth / 100.0f;
@@ -793,9 +797,9 @@ public class PlayerScript : MonoBehaviour
             yield return new WaitForSeconds(0.75f);
             isByDamage = false;
         }
-        // Only the quaternion's x component is set to zero, and y, z and w are kept. This undoes
-        // tilt from LookAt and knockback so the body stands upright again.
-        transform.rotation = new Quaternion(0, transform.rotation.y, transform.rotation.z, transform.rotation.w);
+        // Only the turn about the vertical axis is kept. This undoes tilt from LookAt and
+        // knockback so the body stands upright again.
+        transform.rotation = Quaternion.Euler(0, transform.rotation.eulerAngles.y, 0);
         joystickScript.activated = true;
     }
 	
@@ -851,7 +855,7 @@ public class PlayerScript : MonoBehaviour
                 isByDamage = false;
             }
         }
-        transform.rotation = new Quaternion(0, transform.rotation.y, transform.rotation.z, transform.rotation.w);
+        transform.rotation = Quaternion.Euler(0, transform.rotation.eulerAngles.y, 0);
     }
 	
     public void SwitchCanvasControlCar(bool isToCar)
@@ -2009,12 +2013,12 @@ public class PlayerScript : MonoBehaviour
         if(_IsTightToRun)
         {
             // A short forced slowdown: one third of base speed for 0.5 s, then full speed. The
-            // flag is cleared 0.5 s after that.
+            // flag is cleared at once, so later joystick moves start no second slowdown.
+            _IsTightToRun = false;
             joystickScript.tmSpeed = tmSpeed / 3;
             yield return new WaitForSeconds(0.5f);
             joystickScript.tmSpeed = tmSpeed;
             yield return new WaitForSeconds(0.5f);
-            _IsTightToRun = false;
         }
         else
         {

@@ -601,6 +601,11 @@ public class WalkinPersonScript : MonoBehaviour
         anim.SetTrigger("Idle");
 
         yield return new WaitForSeconds(0.5f);
+        // A figure killed during the slip keeps its own death and restart.
+        if (isDead)
+        {
+            yield break;
+        }
         GetComponent<BoxCollider>().enabled = true;
         isByDamage = false;
 		

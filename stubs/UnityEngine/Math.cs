@@ -111,6 +111,17 @@ namespace UnityEngine
             }
         }
 
+        public static Quaternion Euler(float x, float y, float z)
+        {
+            return Turn(0, 1, 0, y) * Turn(1, 0, 0, x) * Turn(0, 0, 1, z);
+        }
+
+        private static Quaternion Turn(float axisX, float axisY, float axisZ, float degrees)
+        {
+            float sin = (float)Math.Sin(degrees * Math.PI / 360);
+            return new Quaternion(axisX * sin, axisY * sin, axisZ * sin, (float)Math.Cos(degrees * Math.PI / 360));
+        }
+
         private static float Degrees(double radians)
         {
             double degrees = radians * 180 / Math.PI;
