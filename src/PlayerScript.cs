@@ -1992,7 +1992,7 @@ public class PlayerScript : MonoBehaviour
         if(isTextImageMessageHelpShowen)
         {
             textImageMessageHelp.SetActive(false);
-            textImageMessageHelp.GetComponentInChildren<Text>().text = string.Empty;
+            textImageMessageHelp.GetComponentInChildren<Text>(true).text = string.Empty;
             isTextImageMessageHelpShowen = false;
         }
         yield return null;
@@ -2003,7 +2003,7 @@ public class PlayerScript : MonoBehaviour
         if(isTextImageMessageHelpShowen)
         {
             textImageMessageHelp.SetActive(false);
-            textImageMessageHelp.GetComponentInChildren<Text>().text = string.Empty;
+            textImageMessageHelp.GetComponentInChildren<Text>(true).text = string.Empty;
             isTextImageMessageHelpShowen = false;
         }      
     }

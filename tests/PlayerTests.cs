@@ -246,6 +246,8 @@ public class PlayerTests : SceneTest
         Assert.Equal("Turn left", Help);
         Run("MainPlayer SwitchOffTextImageMessageHelp");
         Assert.Null(Help);
+        Run("set PlayerScript.currentHealth 25", "MainPlayer OnTriggerEnter Fighter", "wait 0.2");
+        Assert.Equal(TalkigsScript.HospitalMessage[0], Help);
         Run("wait 12.5", "MainPlayer ShowTextImageMessageHelp Again", "wait 11");
         Assert.Equal("Again", Help);
         Run("wait 1.5");
