@@ -812,7 +812,7 @@ public class PlayerScript : MonoBehaviour
         strikeAudio.Play();
         currentHealth -= 5;
         healthSlider.value = currentHealth / 100.0f;
-        if (currentHealth < 0)
+        if (currentHealth <= 0)
         {
             StartCoroutine(TakeDead(null));
         }
@@ -1935,7 +1935,7 @@ public class PlayerScript : MonoBehaviour
             strikeAudio.Play();
             currentHealth -= 25;
             healthSlider.value = currentHealth / 100.0f;
-            if (currentHealth < 0)
+            if (currentHealth <= 0)
             {
                 StartCoroutine(TakeDead(transformHelicopter));
             }
@@ -1967,7 +1967,7 @@ public class PlayerScript : MonoBehaviour
             strikeAudio.Play();
             currentHealth -= 25;
             healthSlider.value = currentHealth / 100.0f;
-            if (currentHealth < 0)
+            if (currentHealth <= 0)
             {
                 StartCoroutine(TakeDead(transformHelicopter));
             }

@@ -313,17 +313,22 @@ public class PlayerTests : SceneTest
     }
 
     [Fact]
-    public void DamageThresholdsHospitalHintAtTwentyDeathOnlyBelowZero()
+    public void DamageThresholdsHospitalHintAtTwentyDeathAtZero()
     {
         Run("set PlayerScript.currentHealth 26", "MainPlayer OnTriggerEnter Fighter", "wait 1");
         Assert.Null(Help);
         Run("MainPlayer OnTriggerEnter Fighter", "wait 1");
         Assert.Equal(TalkigsScript.HospitalMessage[0], Help);
         Run("set PlayerScript.currentHealth 5", "MainPlayer OnTriggerEnter Fighter", "wait 1");
-        Assert.False(PlayerScript._IsDead);
-        Run("set PlayerScript.currentHealth 20", "MainPlayer OnTriggerEnter PoliceBullet");
         Assert.True(PlayerScript._IsDead);
         Assert.Equal("Dead", Trigger);
+    }
+
+    [Fact]
+    public void PoliceBulletKillsAtZero()
+    {
+        Run("set PlayerScript.currentHealth 20", "MainPlayer OnTriggerEnter PoliceBullet");
+        Assert.True(PlayerScript._IsDead);
     }
 
     [Fact]
