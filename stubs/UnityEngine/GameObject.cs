@@ -93,12 +93,9 @@ namespace UnityEngine
             yield return this;
             foreach (Transform child in transform.children)
             {
-                if (includeInactive || child.gameObject.activeSelf)
+                foreach (GameObject each in child.gameObject.Tree(includeInactive))
                 {
-                    foreach (GameObject each in child.gameObject.Tree(includeInactive))
-                    {
-                        yield return each;
-                    }
+                    yield return each;
                 }
             }
         }
