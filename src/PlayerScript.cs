@@ -89,7 +89,7 @@ public class PlayerScript : MonoBehaviour
     public static bool _IsJabStrikeShootNow;
     public static bool _IsBriefCaseInHand;
     public GameObject textImageMessageHelp;
-    private bool isTextImageMessageHelpShowen;
+    private bool isTextImageMessageHelpShown;
     private int levelHealthForMessageHelp = 20;
     public static float _Star2LastTimeSet;
     public GameObject helicopter;
@@ -97,7 +97,7 @@ public class PlayerScript : MonoBehaviour
     private bool isHelicopterInAir;
     public static bool _IsTightToRun;
     private float time;
-    private bool isShonenHelpMenuExit;
+    private bool isShownHelpMenuExit;
     private int sec;
     private int lastAppodealShow;
     private float tmSpeed = 6.0f;
@@ -116,7 +116,7 @@ public class PlayerScript : MonoBehaviour
         // The joystick's own speed is stored as the base value. Every slowdown (tmSpeed/3, 0) is
         // later restored to this value.
         tmSpeed = joystickScript.tmSpeed;
-        isTextImageMessageHelpShowen = false;
+        isTextImageMessageHelpShown = false;
         textImageMessageHelp.SetActive(false);
         _IsBriefCaseInHand = false;
         bullet.SetActive(false);
@@ -292,7 +292,7 @@ public class PlayerScript : MonoBehaviour
         currentHealth -= 10;
         healthSlider.value = currentHealth / 100.0f;
         animControll.SetTrigger("Slip");
-        if (currentHealth <= levelHealthForMessageHelp && !isTextImageMessageHelpShowen)
+        if (currentHealth <= levelHealthForMessageHelp && !isTextImageMessageHelpShown)
         {
             StartCoroutine(ShowTextImageMessageHelp(TalkigsScript.HospitalMessage[GameControllerScript._currentLang]));
         }
@@ -513,9 +513,9 @@ public class PlayerScript : MonoBehaviour
 
         // The exit-menu hint appears once per scene, after the first jab, and only while the first
         // waypoint is active.
-        if (!isShonenHelpMenuExit && GameControllerScript._currentWayPoint == 0)
+        if (!isShownHelpMenuExit && GameControllerScript._currentWayPoint == 0)
         {
-            isShonenHelpMenuExit = true;
+            isShownHelpMenuExit = true;
             StartCoroutine(ShowTextImageMessageHelp(TalkigsScript.ExitMenuMessage[GameControllerScript._currentLang]));
         }
     }
@@ -747,7 +747,7 @@ public class PlayerScript : MonoBehaviour
         }
         else
         {
-            if(currentHealth <= levelHealthForMessageHelp && !isTextImageMessageHelpShowen)
+            if(currentHealth <= levelHealthForMessageHelp && !isTextImageMessageHelpShown)
             {
                 StartCoroutine(ShowTextImageMessageHelp(TalkigsScript.HospitalMessage[GameControllerScript._currentLang]));
             }
@@ -774,7 +774,7 @@ public class PlayerScript : MonoBehaviour
         }
         else
         {
-            if(currentHealth <= levelHealthForMessageHelp && !isTextImageMessageHelpShowen)
+            if(currentHealth <= levelHealthForMessageHelp && !isTextImageMessageHelpShown)
             {
                 StartCoroutine(ShowTextImageMessageHelp(TalkigsScript.HospitalMessage[GameControllerScript._currentLang]));
             }
@@ -818,7 +818,7 @@ public class PlayerScript : MonoBehaviour
         }
         else
         {
-            if(currentHealth <= levelHealthForMessageHelp && !isTextImageMessageHelpShowen)
+            if(currentHealth <= levelHealthForMessageHelp && !isTextImageMessageHelpShown)
             {
                 StartCoroutine(ShowTextImageMessageHelp(TalkigsScript.HospitalMessage[GameControllerScript._currentLang]));
             }
@@ -1983,28 +1983,28 @@ public class PlayerScript : MonoBehaviour
 
     public IEnumerator ShowTextImageMessageHelp(string message)
     {
-        isTextImageMessageHelpShowen = true;
+        isTextImageMessageHelpShown = true;
         textImageMessageHelp.SetActive(true);
         textImageMessageHelp.GetComponentInChildren<Text>().text = message;
         yield return new WaitForSeconds(12.0f);
         // The flag check lets SwitchOffTextImageMessageHelp close the message early without this
         // timer overwriting anything.
-        if(isTextImageMessageHelpShowen)
+        if(isTextImageMessageHelpShown)
         {
             textImageMessageHelp.SetActive(false);
             textImageMessageHelp.GetComponentInChildren<Text>(true).text = string.Empty;
-            isTextImageMessageHelpShowen = false;
+            isTextImageMessageHelpShown = false;
         }
         yield return null;
     }
 
     public void SwitchOffTextImageMessageHelp()
     {
-        if(isTextImageMessageHelpShowen)
+        if(isTextImageMessageHelpShown)
         {
             textImageMessageHelp.SetActive(false);
             textImageMessageHelp.GetComponentInChildren<Text>(true).text = string.Empty;
-            isTextImageMessageHelpShowen = false;
+            isTextImageMessageHelpShown = false;
         }      
     }
 
