@@ -647,11 +647,9 @@ public class PlayerScript : MonoBehaviour
         // The tracked list is static and shared. It is cleared first so that calling this again
         // does not add duplicate points.
         RadarScript.trackedObjects.Clear();
-        GameObject car = GameObject.Find("CarRadarPoint");
-        RadarScript.trackedObjects.Add(car);
+        RadarScript.trackedObjects.Add(GameObject.Find("CarRadarPoint"));
 		
-        GameObject briefcase = GameObject.Find("TargetRadarPoint");
-        RadarScript.trackedObjects.Add(briefcase);
+        RadarScript.trackedObjects.Add(GameObject.Find("TargetRadarPoint"));
         GetComponentInChildren<RadarScript>().createRadarObjects();
     }
 	
@@ -1170,8 +1168,7 @@ public class PlayerScript : MonoBehaviour
             // leave at once.
             yield return new WaitForSeconds(1.5f);
         }
-        CarScript[] _list = cars.GetComponentsInChildren<CarScript>();
-        foreach (CarScript car in _list)
+        foreach (CarScript car in cars.GetComponentsInChildren<CarScript>())
         {
             car.positionPlayer = destinationT;
             if (_IsCarControll)
@@ -1432,8 +1429,7 @@ public class PlayerScript : MonoBehaviour
         joystickScript.enabled = false;
         // While the door opens, the camera jumps to a fixed scene object and faces the player, so
         // the carjacking is framed from outside.
-        GameObject cameraPoint = GameObject.Find("WaypointTargetObject");
-        mainCamera.transform.position = cameraPoint.transform.position;
+        mainCamera.transform.position = GameObject.Find("WaypointTargetObject").transform.position;
         mainCamera.transform.LookAt(transform);
         yield return new WaitForSeconds(0.9f);
         doorOpen.Play();
