@@ -46,7 +46,7 @@ public class WalkinPersonScript : MonoBehaviour
     private AudioSource pain2Audio;
     private AudioSource insultAudio;
 
-    private bool isFronGo = true;
+    private bool isGoingForward = true;
     public bool _IsRunAway = false;
 
     private float time;
@@ -331,14 +331,12 @@ public class WalkinPersonScript : MonoBehaviour
             {
                 hashCollider = other.GetHashCode();
 
-                WayPointCarScript wayPointCarLocal;
-
-                wayPointCarLocal = other.gameObject.GetComponent<WayPointCarScript>();
+                WayPointCarScript wayPointCarLocal = other.gameObject.GetComponent<WayPointCarScript>();
 
                 if (wayPointCarLocal
                     && wayPointCarLocal.gameObject.transform.parent.gameObject.Equals(lineList[currentLine]))
                 {
-                    if (isFronGo)
+                    if (isGoingForward)
                         currentPoint = currentPoint + 1;
                     else
                     {
@@ -347,7 +345,7 @@ public class WalkinPersonScript : MonoBehaviour
                         // again at index 2.
                         if (currentPoint <= 0)
                         {
-                            isFronGo = true;
+                            isGoingForward = true;
                             currentPoint = 2;
                         }
                     }
@@ -368,7 +366,7 @@ public class WalkinPersonScript : MonoBehaviour
                             // restarts at index 3.
                             if (lineList.GetLength(0) == 1)
                             {
-                                isFronGo = false;
+                                isGoingForward = false;
                                 currentPoint = points.GetLength(0) - 2;
                             }
                         }
@@ -438,13 +436,13 @@ public class WalkinPersonScript : MonoBehaviour
 			
 			StartCoroutine(RestartFromDead());
 			
-			Rigidbody pulRb = other.gameObject.GetComponent<Rigidbody>();
+			Rigidbody bulletRigidbody = other.gameObject.GetComponent<Rigidbody>();
 			
 			// Stopping the bullet keeps it from hitting anyone else.
-			if (!pulRb.isKinematic)
+			if (!bulletRigidbody.isKinematic)
 			{
-				pulRb.isKinematic = true;
-				pulRb.velocity = Vector3.zero;
+				bulletRigidbody.isKinematic = true;
+				bulletRigidbody.velocity = Vector3.zero;
 			}
 			
             if (PlayerScript._CurrentStar < 3)
@@ -641,11 +639,7 @@ public class WalkinPersonScript : MonoBehaviour
                 GetComponent<WalkinPersonScript>().enabled = false;
             }
 			
-			GameObject[] enemy;
-			
-			enemy = GameObject.FindGameObjectsWithTag("Enemy");
-			
-			foreach (GameObject eachEnemyBoy in enemy)
+			foreach (GameObject eachEnemyBoy in GameObject.FindGameObjectsWithTag("Enemy"))
 			{
 				if (eachEnemyBoy.GetComponent<WalkinPersonScript>()
 					&& !eachEnemyBoy.GetComponent<WalkinPersonScript>().isDead)
