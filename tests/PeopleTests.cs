@@ -15,7 +15,7 @@ public class PeopleTests : SceneTest
     }
 
     [Fact]
-    public void Job19_RouteWalking()
+    public void RouteWalking()
     {
         Run("wait 0.2");
         Assert.Equal(Find("RouteAPoint1").transform.position, Find("Fighter").GetComponent<NavMeshAgent>().destination);
@@ -36,7 +36,7 @@ public class PeopleTests : SceneTest
     }
 
     [Fact]
-    public void Job20_ReactionByDistance()
+    public void ReactionByDistance()
     {
         Run("at MainPlayer 10 12.5", "wait 0.3");
         Assert.Equal("ReadyFight", Trigger("Fighter"));
@@ -60,7 +60,7 @@ public class PeopleTests : SceneTest
     }
 
     [Fact]
-    public void Job21_StruckByThePlayerKnockdownRecoveryRevive()
+    public void StruckByThePlayerKnockdownRecoveryRevive()
     {
         Assert.Contains("Fighter health 65 up TakeJab", Strike("Fighter"));
         Assert.False(PlayerScript._IsJabStrikeShootNow);
@@ -80,7 +80,7 @@ public class PeopleTests : SceneTest
     }
 
     [Fact]
-    public void Job22_ShotByThePlayer()
+    public void ShotByThePlayer()
     {
         Run("MainPlayer SetWeaponState true", "MainPlayer SetWeaponState true", "MainPlayer ShootPistol");
         Assert.Contains("Fighter health -300 down Dead", Run("Fighter OnTriggerEnter Bullet"));
@@ -101,7 +101,7 @@ public class PeopleTests : SceneTest
     }
 
     [Fact]
-    public void Job23_HitByACar()
+    public void HitByACar()
     {
         Assert.Contains("Fighter health -50 up Slip", Run("Fighter AccidentByCar 150"));
         Assert.False(Find("Fighter").GetComponent<BoxCollider>().enabled);
@@ -119,7 +119,7 @@ public class PeopleTests : SceneTest
     }
 
     [Fact]
-    public void Job24_PoliceSwitchToPistols()
+    public void PoliceSwitchToPistols()
     {
         Assert.Contains("Policeman health 65 pistol", Strike("Policeman"));
         Assert.False(Person("Policeman").enabled);
@@ -146,7 +146,7 @@ public class PeopleTests : SceneTest
     }
 
     [Fact]
-    public void Job25_UrbanPoliceItemsHiddenAndStandPoints()
+    public void UrbanPoliceItemsHiddenAndStandPoints()
     {
         Assert.Contains("UrbanPolice at (8, 0, -20) items hidden", ExampleHost.Status());
         Assert.False(Find("UrbanBat").activeSelf);

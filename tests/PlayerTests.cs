@@ -26,7 +26,7 @@ public class PlayerTests : SceneTest
     }
 
     [Fact]
-    public void Job01_StartUpHudAndRadars()
+    public void StartUpHudAndRadars()
     {
         Assert.Contains("ammo 120 hidden | weapon 0 | icons Hand,Car,Strike | stars 0", ExampleHost.Status());
         Assert.Contains("radar markers 2 | car radar markers 1", ExampleHost.Status());
@@ -36,7 +36,7 @@ public class PlayerTests : SceneTest
     }
 
     [Fact]
-    public void Job02_ClockAndRunStaminaWithForcedRest()
+    public void ClockAndRunStaminaWithForcedRest()
     {
         Assert.Contains("clock 02:05", Run("set PlayerScript.additionalTime 120", "wait 5.8"));
         Run("move 1,0");
@@ -57,7 +57,7 @@ public class PlayerTests : SceneTest
     }
 
     [Fact]
-    public void Job03_WalkRunStopFightingStanceTouchpadTurnAndResume()
+    public void WalkRunStopFightingStanceTouchpadTurnAndResume()
     {
         Assert.Contains("player Walk", Run("move 0.3,0"));
         Assert.Contains("player Run", Run("move 1,0"));
@@ -71,7 +71,7 @@ public class PlayerTests : SceneTest
     }
 
     [Fact]
-    public void Job04_JabAndExitHintAfterTheFirst()
+    public void JabAndExitHintAfterTheFirst()
     {
         Run("MainPlayer StartJabAnimation", "wait 0.3");
         Assert.Equal("Jab", Trigger);
@@ -85,7 +85,7 @@ public class PlayerTests : SceneTest
     }
 
     [Fact]
-    public void Job05_WeaponCyclingWithItsHud()
+    public void WeaponCyclingWithItsHud()
     {
         Assert.Contains("ammo 120 hidden | weapon 1 | icons Bat,Shoot", Run("MainPlayer SetWeaponState true"));
         Assert.True(Player.bat.activeSelf);
@@ -98,7 +98,7 @@ public class PlayerTests : SceneTest
     }
 
     [Fact]
-    public void Job06_ShootButtonBatStrikeShotWithAmmoAndEmptyClick()
+    public void ShootButtonBatStrikeShotWithAmmoAndEmptyClick()
     {
         Run("MainPlayer SetWeaponState true", "MainPlayer ShootPistol", "wait 0.3");
         Assert.Equal("BiteStrike", Trigger);
@@ -114,7 +114,7 @@ public class PlayerTests : SceneTest
     }
 
     [Fact]
-    public void Job07_PickupsAmmoPistolBat()
+    public void PickupsAmmoPistolBat()
     {
         Run("set PlayerScript._IsGotPistol false", "set PlayerScript._IsGotBat false");
         Assert.Contains("ammo 140", Run("MainPlayer OnTriggerEnter AmmoPickup"));
@@ -127,7 +127,7 @@ public class PlayerTests : SceneTest
     }
 
     [Fact]
-    public void Job08_DamagePunchPoliceBulletBatHelicopterCarHitHospitalHint()
+    public void DamagePunchPoliceBulletBatHelicopterCarHitHospitalHint()
     {
         Assert.Contains("player TakeJab | health 95", Run("MainPlayer OnTriggerEnter Fighter", "wait 0.2"));
         Assert.Contains("health 75", Run("wait 1", "MainPlayer OnTriggerEnter PoliceBullet"));
@@ -149,7 +149,7 @@ public class PlayerTests : SceneTest
     }
 
     [Fact]
-    public void Job09_DeathAndAFreshRun()
+    public void DeathAndAFreshRun()
     {
         Run("set PlayerScript.currentHealth 3", "MainPlayer UpdateTextMoney 70 false", "MainPlayer OnTriggerEnter AmmoPickup");
         Run("MainPlayer SetWeaponState true", "set PlayerScript._CurrentStar 3", "wait 0.5");
@@ -166,7 +166,7 @@ public class PlayerTests : SceneTest
     }
 
     [Fact]
-    public void Job10_WantedStarsZoneShootingPoliceCarsHelicopterSurroundVoice()
+    public void WantedStarsZoneShootingPoliceCarsHelicopterSurroundVoice()
     {
         Run("Zone1 OnTriggerEnter MainPlayer", "set PlayerScript._CurrentStar 2", "wait 0.5");
         Assert.Contains("stars 2", ExampleHost.Status());
@@ -184,7 +184,7 @@ public class PlayerTests : SceneTest
     }
 
     [Fact]
-    public void Job11_EnterAndLeaveACarCarjack()
+    public void EnterAndLeaveACarCarjack()
     {
         Run("TrafficCar OnTriggerEnter MainPlayer", "MainPlayer SitInCar", "wait 11.2");
         Assert.Equal("DragFromCar", Trigger);
@@ -207,7 +207,7 @@ public class PlayerTests : SceneTest
     }
 
     [Fact]
-    public void Job12_DrivingPedals()
+    public void DrivingPedals()
     {
         EnterCarWithoutDriver();
         Assert.Contains("driving DriveCar drag 0.001", Run("set CarController.CurrentCarSpeed 10", "MainPlayer StartDrive true"));
@@ -216,7 +216,7 @@ public class PlayerTests : SceneTest
     }
 
     [Fact]
-    public void Job13_TrafficOnOff()
+    public void TrafficOnOff()
     {
         Assert.Contains("traffic off", Run("MainPlayer SwithCars"));
         Assert.False(Find("TrafficCar").activeInHierarchy);
@@ -224,7 +224,7 @@ public class PlayerTests : SceneTest
     }
 
     [Fact]
-    public void Job14_MissionHintAndControlRefresh()
+    public void MissionHintAndControlRefresh()
     {
         Run("set GameControllerScript._currentWayPoint 1", "set PlayerScript._WeaponState 2");
         Assert.Contains("mission \"" + TalkigsScript.Mission3String[0] + "\"", Run("MainPlayer RefreshControlCanvas"));
@@ -233,14 +233,14 @@ public class PlayerTests : SceneTest
     }
 
     [Fact]
-    public void Job15_Money()
+    public void Money()
     {
         Assert.Contains("| $ 50 |", Run("MainPlayer UpdateTextMoney 50 true"));
         Assert.True(Sound(8));
     }
 
     [Fact]
-    public void Job16_HelpMessageAndItsCloseButton()
+    public void HelpMessageAndItsCloseButton()
     {
         Run("MainPlayer ShowTextImageMessageHelp Turn_left");
         Assert.Equal("Turn left", Help);
@@ -255,14 +255,14 @@ public class PlayerTests : SceneTest
     }
 
     [Fact]
-    public void Job17_Ads()
+    public void Ads()
     {
         Assert.Contains("ads banner,interstitial", Run("wait 21"));
         Assert.Contains("ads banner,interstitial,video", Run("wait 180"));
     }
 
     [Fact]
-    public void Job18_ExitStopAlarmsJoysticksOnOffHealthBarRefresh()
+    public void ExitStopAlarmsJoysticksOnOffHealthBarRefresh()
     {
         Assert.Contains("alarm on", Run("set PlayerScript._CurrentStar 3", "wait 0.5"));
         Assert.Contains("alarm off", Run("MainPlayer StopAllAudio"));
